@@ -1,0 +1,12 @@
+namespace RPGHelper.Armour
+{
+    /// <summary>
+    /// Order of layering, from softest to hardest.
+    /// </summary>
+    public enum ArmourLayer
+    {
+        Leather,
+        Flexiable,
+        Hard
+    }
+}
