@@ -1,7 +1,6 @@
 using RPGHelper.Actors;
 using RPGHelper.Tests;
 using RPGHelper.Tests.DifficultyModifiers;
-using RPGHelper.Tests.DifficultyModifiers.TableCatergories;
 using System;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using RPGHelper.Actions.InputTypes;
 using RPGHelper.Actors;
 using RPGHelper.Tests;
 using RPGHelper.Tests.DifficultyModifiers;
-using RPGHelper.Tests.DifficultyModifiers.TableCatergories;
 using RPGHelper.Weps;
 using System;
 using System.Collections.Generic;

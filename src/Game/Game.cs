@@ -110,9 +110,9 @@ namespace RPGHelper.Game
             }
             return retval;
         }
-        public List<Input> GetActionInputs(Guid id)
+        public List<DTO.Input> GetActionInputs(Guid id)
         {
-            return Actions.First(a => a.ID == id).ActionInputs.Select(a => Input.GetInput(a)).ToList();
+            return Actions.First(a => a.ID == id).ActionInputs.Select(a => DTO.Input.GetInput(a)).ToList();
         }
 
         public void SubmitInput(Guid actionID, string name, List<string> values)
@@ -123,7 +123,7 @@ namespace RPGHelper.Game
                 if (action.ActionInputs.Any(i => i.Name == name))
                 {
                     var input = action.ActionInputs.First(i => i.Name == name);
-                    Input.SetInput(input, values);
+                    DTO.Input.SetInput(input, values);
                     action.SubmitTestInputs(new List<IInput>() { input });
                 }
             }

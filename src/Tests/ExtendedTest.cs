@@ -3,7 +3,7 @@ using System;
 
 namespace RPGHelper.Tests
 {
-    class ExtendedTest : BaseTest, ITest
+    public class ExtendedTest : BaseTest, ITest
     {
         private int totalTestLevels;
         private int currentTestLevel;
