@@ -134,8 +134,8 @@ namespace RPGHelper
         }
 
         /// <summary>
-        /// Restores no actor and no characteristic subscription, and leaves ID as Guid.Empty.
-        /// SetActor must follow before use.
+        /// Restores no actor and no characteristic subscription, and gives a new ID. SetActor must
+        /// follow before use.
         /// </summary>
         public AdvancedSkills(SerializationInfo info, StreamingContext context)
         {
@@ -144,6 +144,7 @@ namespace RPGHelper
             specialisation = (string)info.GetValue("specialisation", typeof(string));
             advanced = new Number((int)info.GetValue("advanced", typeof(int)));
             name = (string)info.GetValue("Name", typeof(string));
+            ID = Guid.NewGuid();
         }
     }
 

@@ -203,11 +203,13 @@ namespace RPGHelper.Game
                 effectsObject = formatter.Deserialize(fs);
             }
             Effects = new ObservableCollection<IEffect>(effectsObject as IEffect[]);
+            Effects.CollectionChanged += Effects_CollectionChanged;
         }
         
         private void ImportPlayers(string folder)
         {
             Actors.Clear();
+            PlayerCards.Clear();
             foreach(var file in Directory.GetFiles(folder, "*.xml"))
             {
                ImportPlayer(file);
@@ -223,7 +225,7 @@ namespace RPGHelper.Game
             }
             var aObj = actorObj as IActor;
             aObj.Game = this;
-            Actors.Add(aObj);
+            AddActor(aObj);
         }
     }
 }

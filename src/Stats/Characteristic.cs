@@ -143,6 +143,7 @@ namespace RPGHelper.Stats
             this.original = new Number((int)info.GetValue("original", typeof(int)));
             this.advanced = new Number((int)info.GetValue("advanced", typeof(int)));
             this.name = (string)info.GetValue("Name", typeof(string));
+            ID = System.Guid.NewGuid();
         }
 
         public void SetActor(Actors.IActor actor)
