@@ -40,9 +40,7 @@ namespace RPGHelper.Actions {
 
                 string newDescription = this.Description;
                 attackerAdvaknewtage = attackerWep.ModifyAttack(attackerAdvaknewtage, defenderWep, ref newDescription);                
-                // The defender's advantage is derived from the modified attacker advantage, and
-                // the submitted defender value is only used as read.
-                defenderAdvantage = attackerWep.ModifyDefence(attackerAdvaknewtage, defenderWep, ref newDescription);
+                defenderAdvantage = attackerWep.ModifyDefence(defenderAdvantage, defenderWep, ref newDescription);
 
                 DifficultyTable attackerTestDifficulty = TestDifficulty.ModifierToTestDifficulty(ModifierTables.CalulateModifiers(
                     GetInput(actionInputs, "Test Difficulty") as List<DifficultyTable>));

@@ -67,7 +67,7 @@ namespace RPGHelper.Actions.Effects
                 description += $" The {wep.Name} has a massive impact blow and does {attackSL} levels of success (+units)";
             }
 
-            description = $"{attacker.Name} hits {defender.Name} in the {hitPos} with {attackSL} sucess and now has {attacker.Advantage + 1} advantage.";
+            description = $"{attacker.Name} hits {defender.Name} in the {hitPos} with {attackSL} sucess and now has {attacker.Advantage + 1} advantage." + description;
 
             List<IArmourSubsection> pos;
 

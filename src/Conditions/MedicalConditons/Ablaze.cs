@@ -29,14 +29,13 @@ namespace RPGHelper.Conditions.MedicalConditons
         }
 
         /// <summary>
-        /// Burning damage is only queued here as an action; Number is passed so the stack count can
-        /// raise the damage.
+        /// Burning damage is only queued here as an action; the stack count raises the damage.
         /// </summary>
         public override void EndGo()
         {
             // The description's rule is 1d10 plus one for each Ablaze beyond the first, so three
-            // stacks mean 1d10+2; the flag and Number are handed on to SufferWoundsAction.
-            actor.Game.Actions.Add(new SufferWoundsAction(actor," burning ",true,Number));
+            // stacks mean 1d10+2.
+            actor.Game.Actions.Add(new SufferWoundsAction(actor," burning ",true,Number - 1));
         }
 
 
