@@ -106,7 +106,7 @@ namespace RPGHelper.Actions
         {
             get
             {
-                return new List<IActor>() { actor }; 
+                return opponenet == null ? new List<IActor>() { actor } : new List<IActor>() { actor, opponenet };
             }
         }
     }

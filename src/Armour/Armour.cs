@@ -66,14 +66,14 @@ namespace RPGHelper.Armour
                 new Armour(1, standard, lower, ArmourLayer.Leather, "Leather Leggings"),
                 new Armour(1, medium, ArmourPostion.Head, ArmourLayer.Leather, "Leather Skullcap"),
                 new Armour(2, medium2, ArmourPostion.Body, ArmourLayer.Hard, "Boiled Leather Breastplate"),
-                new Armour(2, standard, lower, ArmourLayer.Flexiable, "Mail Chausses"),
-                new Armour(2, standard, upper, ArmourLayer.Flexiable, "Mail Coat"),
-                new Armour(2, medium, upper, ArmourLayer.Flexiable, "Mail Coif"),
-                new Armour(2, high, ArmourPostion.Body, ArmourLayer.Hard, "Plate Breastplate"),
-                new Armour(2, medium, ArmourPostion.Head, ArmourLayer.Hard, "Open Helm"),
-                new Armour(2, high, arms, ArmourLayer.Hard, "Bracers"),
-                new Armour(2, high, lower, ArmourLayer.Hard, "Plate Leggings"),
-                new Armour(2, high, ArmourPostion.Head, ArmourLayer.Hard, "Helm"),
+                new Armour(2, standard, lower, ArmourLayer.Flexiable, "Mail Chausses") { Metal = true },
+                new Armour(2, standard, upper, ArmourLayer.Flexiable, "Mail Coat") { Metal = true },
+                new Armour(2, medium, upper, ArmourLayer.Flexiable, "Mail Coif") { Metal = true },
+                new Armour(2, high, ArmourPostion.Body, ArmourLayer.Hard, "Plate Breastplate") { Metal = true },
+                new Armour(2, medium, ArmourPostion.Head, ArmourLayer.Hard, "Open Helm") { Metal = true },
+                new Armour(2, high, arms, ArmourLayer.Hard, "Bracers") { Metal = true },
+                new Armour(2, high, lower, ArmourLayer.Hard, "Plate Leggings") { Metal = true },
+                new Armour(2, high, ArmourPostion.Head, ArmourLayer.Hard, "Helm") { Metal = true },
             };
         }
 

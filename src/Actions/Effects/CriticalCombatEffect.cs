@@ -31,8 +31,8 @@ namespace RPGHelper.Actions.Effects
             {
                 // The piece damaged is the first match, but the name reported is the lowest layer
                 // covering exactly this position, so the two can differ.
-                armour.First().TakeDammage(1);
                 description += $"{def.Name} takes 1 peice of armour dammage to {armour.Where(p => p.Postion == ap && p.APs > 0).OrderBy(a => a.Layer).First().Name}";
+                armour.First().TakeDammage(1);
                 return;
             }
             CriticalCondition condition;
