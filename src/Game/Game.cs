@@ -203,7 +203,6 @@ namespace RPGHelper.Game
                 effectsObject = formatter.Deserialize(fs);
             }
             Effects = new ObservableCollection<IEffect>(effectsObject as IEffect[]);
-            Effects.CollectionChanged += Effects_CollectionChanged;
         }
         
         private void ImportPlayers(string folder)
