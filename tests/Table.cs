@@ -10,8 +10,7 @@ namespace RPGHelperTests
     /// </summary>
     class Table
     {
-        public readonly Game Game;
-        public Table(Game game = null) { Game = game ?? new Game(); }
+        public readonly Game Game = new Game();
         public PlayerService Players => Game.PlayerService;
 
         /// <summary>Makes a character and sets characteristics given as "WS=41".</summary>
