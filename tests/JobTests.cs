@@ -76,6 +76,8 @@ namespace RPGHelperTests
             t.Players.AddArmour(bob, "Mail Coat");
             Assert.Equal(6, t.Players.GetArmour(bob).Count);
             Assert.Equal("2/2", t.Players.GetArmour(bob).Last().AP);
+            t.Players.AddArmour(bob, "Mail Coif");
+            Assert.Equal("Mail Coif: Head", t.Players.GetArmour(bob).Last().Name);
         }
 
         [Fact]

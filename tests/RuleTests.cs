@@ -121,13 +121,11 @@ namespace RPGHelperTests
             var bob = t.Card("Bob", "WS=41");
             var ann = t.Card("Ann", "WS=41");
             t.Players.AddArmour(ann, "Mail Coif");
-            t.Players.AddArmour(ann, "Leather Jerkin");
+            t.Players.AddArmour(ann, "Helm");
             t.Players.AddWeapon(bob, "Hand Weapon");
-            t.Melee(bob, "Ann", "Hand Weapon", "36", "Unarmed", "97");
-            t.Melee(bob, "Ann", "Hand Weapon", "35", "Unarmed", "97");
-            var log = t.Game.AdventureLog();
-            Assert.Contains("the Hand Weapon slipped through a gap in the armourAnn has 1 armour points", log[0]);
-            Assert.Contains("Ann has 3 armour points", log[1]);
+            t.Melee(bob, "Ann", "Hand Weapon", "40", "Unarmed", "97");
+            Assert.Contains("in the Head", t.Log);
+            Assert.Contains("the Hand Weapon slipped through a gap in the armourAnn has 2 armour points", t.Log);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace RPGHelper.Armour
                 new Armour(2, medium2, ArmourPostion.Body, ArmourLayer.Hard, "Boiled Leather Breastplate"),
                 new Armour(2, standard, lower, ArmourLayer.Flexiable, "Mail Chausses") { Metal = true },
                 new Armour(2, standard, upper, ArmourLayer.Flexiable, "Mail Coat") { Metal = true },
-                new Armour(2, medium, upper, ArmourLayer.Flexiable, "Mail Coif") { Metal = true },
+                new Armour(2, medium, ArmourPostion.Head, ArmourLayer.Flexiable, "Mail Coif") { Metal = true },
                 new Armour(2, high, ArmourPostion.Body, ArmourLayer.Hard, "Plate Breastplate") { Metal = true },
                 new Armour(2, medium, ArmourPostion.Head, ArmourLayer.Hard, "Open Helm") { Metal = true },
                 new Armour(2, high, arms, ArmourLayer.Hard, "Bracers") { Metal = true },
