@@ -36,7 +36,7 @@ namespace RPGHelper
 
         public override string ToString()
         {
-            return Decimal.ToString() + Units.ToString();
+            return Value.ToString("00");
         }
     }
 }

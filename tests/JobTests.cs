@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Soap;
 using Xunit;
 using RPGHelper;
 using RPGHelper.Game;
@@ -225,6 +227,13 @@ namespace RPGHelperTests
             Assert.Contains(t.Players.GetConditions(bob), c => c.Name == "Jarred Arm" && c.Group == "CriticalCondition");
             Assert.Equal(1, t.Wounds(bob));
             Assert.StartsWith("Bobwas hit in the LeftArm and  suffered a Jarred Arm receiving 1 wounds.", t.Log);
+            var unticked = t.Start(bob, "Critical");
+            t.Give(unticked, "Location Roll", "21");
+            t.Give(unticked, "Critical Roll", "5");
+            var action = t.Game.Actions.Single(a => a.ID == unticked);
+            action.SubmitTestInputs(action.ActionInputs.Where(i => i.Name == "Sacrifice Armour").ToList());
+            t.Game.TakeAction(unticked);
+            Assert.Equal(2, t.Wounds(bob));
         }
 
         [Fact]
@@ -264,7 +273,7 @@ namespace RPGHelperTests
             t.Give(id, "Opponenet", "Ann");
             t.Game.TakeAction(id);
             var item = t.Game.GetActions().Single();
-            Assert.Equal(new[] { "Bob, Ann", "Melee:Standard Melee:  Bob attacks BobAnn" }, new[] { item.ActorsInvolved, item.Description });
+            Assert.Equal(new[] { "Bob, Ann", "Melee:Standard Melee:  Bob attacks Ann" }, new[] { item.ActorsInvolved, item.Description });
             var ann = t.Game.GetPlayerCard("Ann");
             Assert.Equal(id, t.Players.GetActions(ann).Single().Item1);
             t.Players.AddWeapon(bob, "Bow");
@@ -315,6 +324,12 @@ namespace RPGHelperTests
             Assert.Contains(t.Game.Actors.Single().Weps, w => w.Name == "Dagger");
             t.Standard(again, "Athletics", "75");
             Assert.Equal(2, t.Game.AdventureLog().Count);
+
+            using (var fs = File.Create(Path.Combine(folder, "Effects.xml")))
+            {
+                new SoapFormatter().Serialize(fs, new Version(1, 0));
+            }
+            Assert.Throws<SerializationException>(() => new Game().LoadGame(folder));
             Directory.Delete(folder, true);
         }
 

@@ -92,12 +92,13 @@ namespace RPGHelperTests
         public void SacrificedArmourTakesTheCriticalInstead()
         {
             var bob = t.Card("Bob");
+            t.Players.AddArmour(bob, "Mail Coat");
             t.Players.AddArmour(bob, "Leather Jack");
             var id = t.Start(bob, "Critical");
             t.Critical(id, "21", "5", true);
             Assert.False(t.Open(id));
             Assert.Equal("Bob takes 1 peice of armour dammage to Leather Jack: LeftArm", t.Log);
-            Assert.Equal("0/1", t.Players.GetArmour(bob).First(a => a.BodyPart == "LeftArm").AP);
+            Assert.Equal(new[] { "2/2", "0/1" }, t.Players.GetArmour(bob).Where(a => a.BodyPart == "LeftArm").Select(a => a.AP));
             Assert.Equal(0, t.Wounds(bob));
         }
 
@@ -138,6 +139,11 @@ namespace RPGHelperTests
             t.Players.AddWeapon(bob, "Bow Ammo = Elf Arrow");
             t.Ranged(bob, "Ann", "Bow Ammo = Elf Arrow", "35", "Body", "Short");
             Assert.Contains("ignoring Leather Jerkin: Body and 1 ap off all othersAnn has 1 armour points", t.Log);
+            var cal = t.Card("Cal");
+            t.Players.AddArmour(cal, "Mail Coat");
+            for (int i = 0; i < 2; i++) t.Critical(t.Start(cal, "Critical"), "54", "5", true);
+            t.Ranged(bob, "Cal", "Bow Ammo = Elf Arrow", "35", "Body", "Short");
+            Assert.Contains("1 ap off all othersCal has 0 armour points", t.Log);
         }
 
         [Fact]

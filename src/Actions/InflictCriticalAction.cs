@@ -29,8 +29,7 @@ namespace RPGHelper.Actions {
             try {
                 Roll critRoll = GetInput(actionInputs, "Critical Roll") as Roll;
                 Armour.ArmourPostion criticalPostion = EffectHelper.GetHitPos(GetInput(actionInputs, "Location Roll") as Roll);
-                // The cast throws unless the checkbox input was set to a bool, which leaves the
-                // action incomplete.
+                // The checkbox holds a bool, false until the defender ticks it.
                 bool sacrificeArmour = (bool)GetInput(actionInputs, "Sacrifice Armour");
                 AddEffect(new CriticalCombatEffect(opponenet, criticalPostion, critRoll, sacrificeArmour,critical));
                 testTaken = true;

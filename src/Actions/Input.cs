@@ -136,7 +136,7 @@ namespace RPGHelper.Actions {
 
         public static IInput SacrificeArmour(IActor actor) {
             // InputSacrifice is an opponent input, so the defender chooses it.
-            return new InputTypes.CheckBox() { Name = SacrificeArmourName, InputValue = "Sacrifice armout", Actor = actor, Options = "Sacrifice armour", Opponent = true };
+            return new InputTypes.CheckBox() { Name = SacrificeArmourName, InputValue = false, Actor = actor, Options = "Sacrifice armour", Opponent = true };
         }
 
         public static IInput Location(IActor actor) {

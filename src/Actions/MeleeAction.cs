@@ -21,7 +21,7 @@ namespace RPGHelper.Actions {
             this.opponenet = GetInput(submittedInputs, "Opponenet") as IActor;
             // Runs after the opponent is known; before setup, GetInputs would pass a null
             // opponent.
-            this.Description = this.Description + " " + actor.Name + opponenet.Name;
+            this.Description = this.Description + " " + opponenet.Name;
         }
 
         protected override void RunTest(List<IInput> actionInputs) {

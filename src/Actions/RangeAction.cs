@@ -30,7 +30,7 @@ namespace RPGHelper.Actions
             // inputs must have been submitted.
             opponenet = GetInput(submittedInputs, "Opponenet") as IActor;
 
-            this.Description = Description + " " + actor.Name + opponenet.Name;
+            this.Description = Description + " " + opponenet.Name;
             wep = GetInput(submittedInputs, "Weapon") as IWep;
             // The weapon range is stored so GetInputs can pass it to the range helper input.
             range = wep.Range;

@@ -6,6 +6,7 @@ using RPGHelper.Stats;
 using RPGHelper.Actions;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using RPGHelper.Game.Services;
 using RPGHelper.Game.DTO;
@@ -196,7 +197,7 @@ namespace RPGHelper.Game
         private void ImportEffects(string folder)
         {
             var fileName = Path.Combine(folder, "Effects.xml");
-            var formatter = new SoapFormatter();
+            var formatter = new SoapFormatter() { Binder = new SavedGameTypes(), SurrogateSelector = new SavedGameTypes() };
             object effectsObject;
             using (var fs = File.OpenRead(fileName))
             {
@@ -216,7 +217,7 @@ namespace RPGHelper.Game
         }
         private void ImportPlayer(string fileName)
         {
-            var formatter = new SoapFormatter();
+            var formatter = new SoapFormatter() { Binder = new SavedGameTypes(), SurrogateSelector = new SavedGameTypes() };
             object actorObj;
             using (var fs = File.OpenRead(fileName))
             {
@@ -225,6 +226,40 @@ namespace RPGHelper.Game
             var aObj = actorObj as IActor;
             aObj.Game = this;
             AddActor(aObj);
+        }
+
+        /// <summary>
+        /// A saved game holds only this library's own types, their arrays, strings and primitives, so a save file
+        /// naming any other type is refused before anything of that type is made. Mono looks up the framework's own
+        /// types without asking the binder, but it asks the surrogate selector about every type that it reads.
+        /// </summary>
+        private class SavedGameTypes : SerializationBinder, ISurrogateSelector
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var own = typeof(Game).Assembly;
+                var type = new System.Reflection.AssemblyName(assemblyName).Name == own.GetName().Name ? own.GetType(typeName) : null;
+                if (type == null)
+                {
+                    throw new SerializationException("A saved game holds no " + typeName);
+                }
+                return type;
+            }
+
+            public ISerializationSurrogate GetSurrogate(Type type, StreamingContext context, out ISurrogateSelector selector)
+            {
+                selector = null;
+                var element = type.IsArray ? type.GetElementType() : type;
+                if (element.Assembly != typeof(Game).Assembly && !element.IsPrimitive && element != typeof(string))
+                {
+                    throw new SerializationException("A saved game holds no " + type);
+                }
+                return null;
+            }
+
+            public void ChainSelector(ISurrogateSelector selector) { }
+
+            public ISurrogateSelector GetNextSelector() { return null; }
         }
     }
 }

@@ -43,6 +43,7 @@ namespace RPGHelper.Stats
             this.original = original;
             this.advanced = advanced;
             this.actor = actor;
+            ID = System.Guid.NewGuid();
         }
 
         public Actors.IActor Actor => actor;

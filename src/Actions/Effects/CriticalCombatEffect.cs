@@ -29,10 +29,9 @@ namespace RPGHelper.Actions.Effects
             }
             if (sacrificeArmour && armour.Any())
             {
-                // The piece damaged is the first match, but the name reported is the lowest layer
-                // covering exactly this position, so the two can differ.
+                // The piece damaged is the one reported: the lowest layer covering this position.
                 description += $"{def.Name} takes 1 peice of armour dammage to {armour.Where(p => p.Postion == ap && p.APs > 0).OrderBy(a => a.Layer).First().Name}";
-                armour.First().TakeDammage(1);
+                armour.OrderBy(a => a.Layer).First().TakeDammage(1);
                 return;
             }
             CriticalCondition condition;

@@ -86,13 +86,13 @@ namespace RPGHelper.Actions.Effects
 
             int aps;
 
-            // Penetrating ignores non-metal pieces entirely. Each metal piece loses 1 AP. For
-            // example, metal pieces of 2 and 3 AP give 1 + 2 = 3.
+            // Penetrating ignores non-metal pieces entirely. Each metal piece loses 1 AP, down to
+            // 0. For example, metal pieces of 2 and 3 AP give 1 + 2 = 3.
             if (wep.WepQualitys.Penetrating)
             {
                 description += $"The hit pentrates armour, ignoring {string.Join(",", pos.Where(a => a.Metal == false).Select(a => a.Name))} and 1 ap off all others";
 
-                aps = pos.Where(a => a.Metal).Sum(a => a.APs - 1);
+                aps = pos.Where(a => a.Metal).Sum(a => Math.Max(a.APs - 1, 0));
             }
             else
             {

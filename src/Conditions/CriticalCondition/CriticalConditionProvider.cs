@@ -132,7 +132,7 @@ namespace RPGHelper.Conditions.CriticalCondition
                                             new Roll(91),
                                             new Roll(93)),
             new CriticalConditionProvider("Disfiguring Blow",
-                                            "The blow smashes your entire face, destroying your eye and nose in a cloud of blood. Gain 3 Bleeding , 3 Blinded and 2 Stunned Conditions. Lose your eye and nose — Amputation (Hard). 97–99 Mangled Jaw 5 The blow almost removes your jaw as",
+                                            "The blow smashes your entire face, destroying your eye and nose in a cloud of blood. Gain 3 Bleeding , 3 Blinded and 2 Stunned Conditions. Lose your eye and nose — Amputation (Hard).",
                                             5,
                                             emptyCondionList,
                                             Armour.ArmourPostion.Head,
