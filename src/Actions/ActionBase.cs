@@ -79,15 +79,15 @@ namespace RPGHelper.Actions {
             return CheckInputs(inputs, GetInputs());
         }
 
-        //if any required inputs are missing, inputs is false;
+        //if any required inputs are missing, allSubmitted is false;
         protected static bool CheckInputs(List<IInput> inputs, List<IInput> expected) {
-            bool submittedInputs = true;
+            bool allSubmitted = true;
             foreach (IInput i in expected) {
                 if (!inputs.Any(i0 => i0.Name == i.Name)) {
-                    submittedInputs = false;
+                    allSubmitted = false;
                 }
             }
-            return submittedInputs;
+            return allSubmitted;
         }
 
         protected abstract void RunTest(

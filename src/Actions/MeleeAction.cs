@@ -32,14 +32,14 @@ namespace RPGHelper.Actions {
                 Number defenderSkill = (GetInput(actionInputs, "Defenders Skill") as IStat).Value;
                 Roll defenderRoll = GetInput(actionInputs, "Defenders Roll") as Roll;
 
-                int attackerAdvaknewtage = (int)GetInput(actionInputs, "Attackers advantage");
+                int attackerAdvantage = (int)GetInput(actionInputs, "Attackers advantage");
                 int defenderAdvantage = (int)GetInput(actionInputs, "Defenders advantage");
 
                 IWep attackerWep = GetInput(actionInputs, "Attackers Wep") as IWep;
                 IWep defenderWep = GetInput(actionInputs, "Defenders Wep") as IWep;
 
                 string newDescription = this.Description;
-                attackerAdvaknewtage = attackerWep.ModifyAttack(attackerAdvaknewtage, defenderWep, ref newDescription);                
+                attackerAdvantage = attackerWep.ModifyAttack(attackerAdvantage, defenderWep, ref newDescription);                
                 defenderAdvantage = attackerWep.ModifyDefence(defenderAdvantage, defenderWep, ref newDescription);
 
                 DifficultyTable attackerTestDifficulty = TestDifficulty.ModifierToTestDifficulty(ModifierTables.CalulateModifiers(
@@ -50,7 +50,7 @@ namespace RPGHelper.Actions {
                 // exception earlier leaves it untouched.
                 this.Description = newDescription;
                 Melee melee = new Melee(attackerSkill, attackerRoll, defenderSkill, defenderRoll,
-                    attackerAdvaknewtage, defenderAdvantage,attackerTestDifficulty,defenderTestDifficulty);
+                    attackerAdvantage, defenderAdvantage,attackerTestDifficulty,defenderTestDifficulty);
                 testTaken = true;
 
                 if (melee.Success) {

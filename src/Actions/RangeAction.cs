@@ -49,11 +49,11 @@ namespace RPGHelper.Actions
 
                 Test test = new Test(testSkill, testRoll, testDifficulty);
 
-                var temp = this.Description;
+                var newDescription = this.Description;
                 // The weapon can change the success levels and append text to the description, so
                 // the description is passed through a temporary variable by ref and copied back.
-                int succesLevels = wep.ModifyShot(test.SuccessLevels, ref temp);
-                this.Description = temp;
+                int succesLevels = wep.ModifyShot(test.SuccessLevels, ref newDescription);
+                this.Description = newDescription;
 
                 testTaken = true;
 

@@ -239,58 +239,58 @@ namespace RPGHelper.Actors
                     {
                         description = "a standard Test";
                     }
-                    StandardAction a = new StandardAction(description, this);
-                    Game.Actions.Add(a);
-                    return a.ID;
+                    StandardAction standardAction = new StandardAction(description, this);
+                    Game.Actions.Add(standardAction);
+                    return standardAction.ID;
                 case "Extended Test":
                     if (string.IsNullOrWhiteSpace(description))
                     {
                         description = "a extended Test";
                     }
-                    ExtendedAction c = new ExtendedAction(description, this);
-                    Game.Actions.Add(c);
-                    return c.ID;
+                    ExtendedAction extendedAction = new ExtendedAction(description, this);
+                    Game.Actions.Add(extendedAction);
+                    return extendedAction.ID;
                 case "Opposed Test":
                     if (string.IsNullOrWhiteSpace(description))
                     {
                         description = "a opposed Test";
                     }
-                    OpposedAction e = new OpposedAction(description, this);
-                    Game.Actions.Add(e);
-                    return e.ID;
+                    OpposedAction opposedAction = new OpposedAction(description, this);
+                    Game.Actions.Add(opposedAction);
+                    return opposedAction.ID;
                 case "Melee":
                     if (string.IsNullOrWhiteSpace(description))
                     {
                         description = "Standard Melee: ";
                     }
-                    MeleeAction i = new MeleeAction(description, this);
-                    Game.Actions.Add(i);
-                    return i.ID;
+                    MeleeAction meleeAction = new MeleeAction(description, this);
+                    Game.Actions.Add(meleeAction);
+                    return meleeAction.ID;
                 case "Ranged":
                     if (string.IsNullOrWhiteSpace(description))
                     {
                         description = "Standard Range ";
                     }
-                    RangeAction k = new RangeAction(description, this);
-                    Game.Actions.Add(k);
-                    return k.ID;
+                    RangeAction rangeAction = new RangeAction(description, this);
+                    Game.Actions.Add(rangeAction);
+                    return rangeAction.ID;
                 case "Critical":
                     if (string.IsNullOrWhiteSpace(description))
                     {
                         description = " critical recieved ";
                     }
-                    InflictCriticalAction m = new InflictCriticalAction(this, description);
-                    Game.Actions.Add(m);
-                    return m.ID;
+                    InflictCriticalAction inflictCriticalAction = new InflictCriticalAction(this, description);
+                    Game.Actions.Add(inflictCriticalAction);
+                    return inflictCriticalAction.ID;
                 case "Suffer wounds":
                     if (string.IsNullOrWhiteSpace(description))
                     {
                         description = " wounds suffered ";
                     }
                     // Created with false and 0 as its further arguments.
-                    SufferWoundsAction n = new SufferWoundsAction(this, description,false,0);
-                    Game.Actions.Add(n);
-                    return n.ID;
+                    SufferWoundsAction sufferWoundsAction = new SufferWoundsAction(this, description,false,0);
+                    Game.Actions.Add(sufferWoundsAction);
+                    return sufferWoundsAction.ID;
             }
             // An unknown action name adds nothing to the game and returns Guid.Empty.
             return Guid.Empty;

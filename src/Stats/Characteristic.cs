@@ -80,12 +80,12 @@ namespace RPGHelper.Stats
         {
             get
             {
-                string rp = Name + " has the following modfiers:";
+                string answer = Name + " has the following modfiers:";
                 foreach (Modifier m in Actor.Conditions.SelectMany(c => c.Modifiers).Where(m => m.StatName == this.Name))
                 {
-                    rp += " " + m.Value.ToString() + " from " + m.Name;
+                    answer += " " + m.Value.ToString() + " from " + m.Name;
                 }
-                return rp;
+                return answer;
             }
         }
 
