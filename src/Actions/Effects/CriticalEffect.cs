@@ -13,9 +13,9 @@ namespace RPGHelper.Actions.Effects
         /// <summary>
         /// Builds the text for a rolled critical; other critical types leave only the prefix.
         /// </summary>
-        public CriticalEffect(CriticalType type, Actors.IActor name)
+        public CriticalEffect(CriticalType type, Actors.IActor actor)
         {
-            description = $"{name.Name} rolled a critical ";
+            description = $"{actor.Name} rolled a critical ";
             switch (type)
             {
                 case CriticalType.DecimalCritcalFail:

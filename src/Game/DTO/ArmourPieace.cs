@@ -10,15 +10,15 @@ namespace RPGHelper.Game.DTO
         public string Qualities { get; set; }
         public string Layer { get; set; }
 
-        public static ArmourPieace GetArmourPieace(IArmourSubsection ass)
+        public static ArmourPieace GetArmourPieace(IArmourSubsection subsection)
         {
             return new ArmourPieace()
             {
-                AP = ass.APs + "/" + ass.MaxAPs,
-                BodyPart = ass.Postion.ToString(),
-                Name = ass.Name,
-                Qualities = ass.Qualitys.ToString(),
-                Layer = ass.Layer.ToString(),
+                AP = subsection.APs + "/" + subsection.MaxAPs,
+                BodyPart = subsection.Postion.ToString(),
+                Name = subsection.Name,
+                Qualities = subsection.Qualitys.ToString(),
+                Layer = subsection.Layer.ToString(),
             };
         }
     }
