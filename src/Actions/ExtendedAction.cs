@@ -22,7 +22,7 @@ namespace RPGHelper.Actions {
             // setup.
             totalTestLevels = (int)GetInput(submittedInputs, "Number Of success Levels");
             this.test = new ExtendedTest(TestDifficulty.ModifierToTestDifficulty(ModifierTables.CalulateModifiers(GetInput(submittedInputs, "Test Difficulty") as List<DifficultyTable>)),
-                (int)GetInput(submittedInputs, "Number Of success Levels"));
+                totalTestLevels);
         }
 
         protected override void RunTest(List<IInput> actionInputs) {

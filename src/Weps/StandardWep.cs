@@ -146,9 +146,9 @@ namespace RPGHelper.Weps
             foreach (var prop in props)
             {
                 if(prop.PropertyType.Equals(typeof(bool))) 
-                    prop.SetValue(WepQualitys, (bool)info.GetValue("Qualty." +prop.Name,typeof(bool)));
+                    prop.SetValue(WepQualitys, info.GetValue("Qualty." +prop.Name,typeof(bool)));
                 if (prop.PropertyType.Equals(typeof(int)))
-                    prop.SetValue(WepQualitys, (int)info.GetValue("Qualty." + prop.Name, typeof(int)));
+                    prop.SetValue(WepQualitys, info.GetValue("Qualty." + prop.Name, typeof(int)));
 
             }
         }
@@ -167,9 +167,9 @@ namespace RPGHelper.Weps
             foreach (var prop in props)
             {
                 if (prop.PropertyType.Equals(typeof(bool)))
-                    info.AddValue("Qualty." + prop.Name, (bool)prop.GetValue(WepQualitys), typeof(bool));
+                    info.AddValue("Qualty." + prop.Name, prop.GetValue(WepQualitys), typeof(bool));
                 if(prop.PropertyType.Equals(typeof(int)))
-                    info.AddValue("Qualty." + prop.Name, (int)prop.GetValue(WepQualitys), typeof(int));
+                    info.AddValue("Qualty." + prop.Name, prop.GetValue(WepQualitys), typeof(int));
 
             }
         }

@@ -69,7 +69,7 @@ namespace RPGHelper.Weps.Qualties
                     if ((int)property.GetValue(this) > 0)
                     {
                         // An int quality shows its value; e.g. Sheild 2 gives "Sheild(2).".
-                        report += property.Name + "(" + ((int)property.GetValue(this)).ToString() + ").";
+                        report += property.Name + "(" + property.GetValue(this).ToString() + ").";
                     }
 
                 }
