@@ -40,11 +40,10 @@ namespace RPGHelper.Actions {
         /// nothing more.
         /// </summary>
         protected virtual List<IInput> GetCurrnetInputs() {
-            List<IInput> inputs = new List<IInput>();
             if (!testTaken) {
                 return GetInputs();
             }
-            return inputs;
+            return new List<IInput>();
         }
 
         /// <summary>

@@ -12,14 +12,13 @@ namespace RPGHelper.Actions {
             testEstablished = false;
         }
         protected override List<IInput> GetCurrnetInputs() {
-            List<IInput> inputs = new List<IInput>();
             if (!testEstablished) {
                 return GetIntialInputs();
             }
             if (!testTaken) {
                 return GetInputs();
             }
-            return inputs;
+            return new List<IInput>();
         }
 
         /// <summary>

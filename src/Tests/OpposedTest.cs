@@ -90,8 +90,7 @@ namespace RPGHelper.Tests
             get
             {
                 // Positive when the attack leads; e.g. 3 against 1 gives 2.
-                int testSuccessLevel = AttackSuccessLevel - DefenceSuccessLevel;
-                return testSuccessLevel;
+                return AttackSuccessLevel - DefenceSuccessLevel;
             }
         }
 

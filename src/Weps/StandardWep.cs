@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.Serialization;
 
 namespace RPGHelper.Weps
@@ -142,8 +141,7 @@ namespace RPGHelper.Weps
             // Starts from defaults, and every bool and int property is then overwritten from the
             // stream. Properties of other types keep their defaults.
             WepQualitys = new Qualties.Qualitys();
-            PropertyInfo[] props = typeof(Qualties.Qualitys).GetProperties();
-            foreach (var prop in props)
+            foreach (var prop in typeof(Qualties.Qualitys).GetProperties())
             {
                 if(prop.PropertyType.Equals(typeof(bool))) 
                     prop.SetValue(WepQualitys, info.GetValue("Qualty." +prop.Name,typeof(bool)));
@@ -163,8 +161,7 @@ namespace RPGHelper.Weps
             info.AddValue("Name", Name, typeof(string));
             info.AddValue("Range", Range, typeof(int));
             info.AddValue("Group", Group.ToString(), typeof(string));
-            PropertyInfo[] props = typeof(Qualties.Qualitys).GetProperties();
-            foreach (var prop in props)
+            foreach (var prop in typeof(Qualties.Qualitys).GetProperties())
             {
                 if (prop.PropertyType.Equals(typeof(bool)))
                     info.AddValue("Qualty." + prop.Name, prop.GetValue(WepQualitys), typeof(bool));

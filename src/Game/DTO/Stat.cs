@@ -22,8 +22,7 @@ namespace RPGHelper.Game.DTO
             retval.ID = stat.ID;
             if (stat.GetType().Equals(typeof(AdvancedSkills)))
             {
-                var s = ((AdvancedSkills)stat);
-                retval.Name = s.SpecialisationDescription;
+                retval.Name = ((AdvancedSkills)stat).SpecialisationDescription;
             }
             else
             {
